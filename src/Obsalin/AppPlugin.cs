@@ -16,14 +16,9 @@ using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Obsalin;
-using Obsalin.AppDiskon;
-using Obsalin.AppWeb;
 using Obsalin.AppWebView;
-using Obsalin.AppWebView.Dtos;
 using Obsalin.AppWebView.Forms;
 using Obsalin.Shared;
-using SunnyUI;
-using Z.ExtensionMethods;
 
 namespace Obsalin
 {

@@ -3,9 +3,7 @@ namespace Obsalin
     using AngleSharp;
     using AngleSharp.Dom;
     using Microsoft.Web.WebView2.Core;
-    using Serenity.Services;
     using Sunny.UI;
-    using Sunny.UI.Win32;
     using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
