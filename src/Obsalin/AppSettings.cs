@@ -16,6 +16,7 @@ namespace Obsalin
         public int IntervalDetailMin { get; set; }
         public int IntervalDetailMax { get; set; }
         public string FilterUrls { get; set; }
+        public string SiteUrl { get; set; }
 
         public AppSettings()
         {
@@ -31,6 +32,7 @@ namespace Obsalin
             IntervalDetailMin = 1;
             IntervalDetailMax = 5;
             FilterUrls = "";
+            SiteUrl = "https://www.indonetwork.co.id";
         }
     }
 }
