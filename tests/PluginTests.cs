@@ -207,10 +207,15 @@ public class PluginTests : IClassFixture<PluginTests.SiteProcess>
         File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Indonetwork-options-1.json"));
         var plugin = new AppPlugin(account, null);
         plugin.PluginForm().Show();
+        bool warned = false, keptOpen = false;
         OnDialog(dialog =>
         {
             Find(dialog, "Username").Text = "demo";
             Find(dialog, "Password").Text = "secret";
+            Find(dialog, "IntervalListMax").Text = "three";
+            OnDialog(box => { warned = true; box.Close(); }, form => form != dialog && form.Modal);
+            ((Button)dialog.AcceptButton).PerformClick();
+            keptOpen = dialog.Visible && !File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Indonetwork-options-1.json"));
             Find(dialog, "IntervalListMax").Text = "3";
             ((ComboBox)Find(dialog, "PhoneFormat")).SelectedIndex = 1;
             ((CheckBox)Find(dialog, "IsSaveOnlyHasPhone")).Checked = true;
@@ -218,6 +223,7 @@ public class PluginTests : IClassFixture<PluginTests.SiteProcess>
         });
         ((Button)Find(plugin.FrmPlugin, "BtnOptions")).PerformClick();
         AppSettings saved = plugin.FrmPlugin.Session.Cfg;
+        Assert.True(warned && keptOpen);
         Assert.Equal(("demo", 3, true), (saved.Username, saved.IntervalListMax, saved.IsSaveOnlyHasPhone));
         Assert.NotEqual("secret", saved.Password);
         Assert.Equal("secret", saved.Password.DecryptRSA(""));
@@ -255,14 +261,14 @@ public class PluginTests : IClassFixture<PluginTests.SiteProcess>
     }
 
     /// <summary>
-    /// Does <paramref name="act"/> on the options dialog once it is open.
+    /// Does <paramref name="act"/> on the options dialog, or the form that <paramref name="which"/> picks, once it is open.
     /// </summary>
-    private static void OnDialog(Action<Form> act)
+    private static void OnDialog(Action<Form> act, Func<Form, bool> which = null)
     {
         var timer = new System.Windows.Forms.Timer { Interval = 50 };
         timer.Tick += (sender, e) =>
         {
-            Form dialog = Application.OpenForms.OfType<FrmIndonetworkCoIdSetting>().FirstOrDefault();
+            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(which ?? (form => form is FrmIndonetworkCoIdSetting));
             if (dialog == null)
                 return;
             timer.Dispose();

@@ -158,6 +158,8 @@ namespace Obsalin
             catch (Exception ex)
             {
                 App.Debug(string.Format("{0}: {1}", line, ex.Message), Module1.SERT("ԕԲԺԳ", 1511130460));
+                DialogResult = DialogResult.None;
+                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 

@@ -77,9 +77,12 @@ namespace Obsalin
 
         private void BtnOptions_Click(object sender, EventArgs e)
         {
+            string before = JsonConvert.SerializeObject(Session.Cfg);
             using (var frm = new FrmIndonetworkCoIdSetting(Session))
                 if (frm.ShowDialog() == DialogResult.OK)
                     File.WriteAllText(CfgFile, JsonConvert.SerializeObject(Session.Cfg));
+                else
+                    JsonConvert.PopulateObject(before, Session.Cfg);
         }
 
         /// <summary>
