@@ -11,7 +11,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
-using System.Threading;
 using Newtonsoft.Json.Linq;
 
 public class SiteServer
@@ -23,19 +22,19 @@ public class SiteServer
 
     public static void Main(string[] args)
     {
-        new SiteServer(int.Parse(args[0]));
+        var site = new SiteServer(int.Parse(args[0]));
         Console.WriteLine("Site stand-in on http://127.0.0.1:" + args[0]);
-        Thread.Sleep(Timeout.Infinite);
+        while (true)
+            site.Answer(site.Listener.GetContext());
     }
 
     /// <summary>
-    /// Starts serving on the port, on a thread of its own.
+    /// Starts listening on the port.
     /// </summary>
     public SiteServer(int port)
     {
         Listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         Listener.Start();
-        new Thread(() => { while (true) Answer(Listener.GetContext()); }) { IsBackground = true }.Start();
     }
 
     private void Answer(HttpListenerContext context)
