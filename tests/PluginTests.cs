@@ -103,7 +103,7 @@ public class PluginTests : IClassFixture<PluginTests.SiteProcess>
     public void PluginFormShowsTheAutomationForm()
     {
         AppPlugin plugin = Plugin();
-        Assert.Same(plugin.FrmPlugin, plugin.PluginForm().Controls.OfType<FrmSelneFen>().Single());
+        Assert.Same(plugin.FrmPlugin, plugin.PluginForm().Controls.OfType<FrmIndonetworkCoId>().Single());
         Assert.True(plugin.FrmPlugin.Visible);
     }
 

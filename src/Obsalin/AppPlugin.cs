@@ -24,14 +24,14 @@ namespace Obsalin
 {
     public class AppPlugin : IPlugin2
     {
-        public readonly FrmSelneFen FrmPlugin;
+        public readonly FrmIndonetworkCoId FrmPlugin;
         public readonly FrmTemplate FrmTemplate;
         public readonly Account Account;
 
         public AppPlugin(Account account, dynamic frmMenu)
         {
             Account = account;
-            FrmPlugin = new FrmSelneFen(account, frmMenu);
+            FrmPlugin = new FrmIndonetworkCoId(account, frmMenu);
             FrmTemplate = new FrmTemplate(account, frmMenu, FrmPlugin);
         }
 

@@ -19,7 +19,7 @@ using Sunny.UI;
 
 namespace Obsalin
 {
-    public class FrmSelneFen : Form
+    public class FrmIndonetworkCoId : Form
     {
         public readonly AppSession Session;
         private readonly string CfgFile;
@@ -36,7 +36,7 @@ namespace Obsalin
         /// <summary>
         /// Builds the form on the account's settings, as the options dialog last saved them.
         /// </summary>
-        public FrmSelneFen(Account account, dynamic frmMenu)
+        public FrmIndonetworkCoId(Account account, dynamic frmMenu)
         {
             CfgFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Indonetwork-" + account.Code + "-" + account.Id + ".json");
             Session = new AppSession(account.Code, account.Id.ToString(), File.Exists(CfgFile)
@@ -136,7 +136,7 @@ namespace Obsalin
             catch (Exception ex) when (!Cancel.IsCancellationRequested)
             {
                 AddLog(ex.Message);
-                App.Debug(ex.Message, nameof(FrmSelneFen));
+                App.Debug(ex.Message, nameof(FrmIndonetworkCoId));
             }
             finally
             {
