@@ -10,12 +10,11 @@ internal sealed class Module1
     {
         if (System.Reflection.Assembly.GetExecutingAssembly().FullName == System.Reflection.Assembly.GetCallingAssembly().FullName)
         {
-            string text = value;
-            System.Text.StringBuilder stringBuilder = new StringBuilder();
-            for (int index = 0; index < text.Length; index++)
+            var stringBuilder = new StringBuilder();
+            for (int index = 0; index < value.Length; index++)
             {
                 // The unchecked char cast keeps only the low 16 bits of each XOR result.
-                stringBuilder.Append(unchecked((char)(text[index] ^ key)));
+                stringBuilder.Append(unchecked((char)(value[index] ^ key)));
             }
             return stringBuilder.ToString();
         }

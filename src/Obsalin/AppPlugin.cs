@@ -35,7 +35,7 @@ namespace Obsalin
             FrmTemplate = new FrmTemplate(account, frmMenu, FrmPlugin);
         }
 
-        public string Name() => Account.Code + Module1.SERT("⢶", unchecked((int)1476470939L)) + Account.Id;
+        public string Name() => Account.Code + Module1.SERT("⢶", 1476470939) + Account.Id;
 
         public FrmTemplate PluginForm() => FrmTemplate;
 

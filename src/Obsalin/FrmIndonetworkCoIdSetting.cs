@@ -99,8 +99,7 @@ namespace Obsalin
         /// <param name="e">Event arguments.</param>
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            var cfg = new AppSettings();
-            SetCfg(cfg);
+            SetCfg(new AppSettings());
         }
 
         /// <summary>
