@@ -227,7 +227,7 @@ namespace Obsalin
         /// </summary>
         public void SetFilterPhoneInitial()
         {
-            string str = Module1.SERT("↕ↈ\u218Cↆ⇆⇆", 1998004670);
+            string info = Module1.SERT("↕ↈ\u218Cↆ⇆⇆", 1998004670);
             try
             {
                 FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace(Module1.SERT("瓗", 662336752), "");
@@ -239,13 +239,13 @@ namespace Obsalin
                     string pre = PhoneFormat.Text.GetBetween(Module1.SERT("\u0338", 1080754960), Module1.SERT("ࡗ", 1155991678));
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
-                        var backargs = Extensions.Split(FilterPhoneInitial.Text, Module1.SERT("ퟞ", 1451612133), StringSplitOptions.None);
-                        var str2 = new List<string>();
-                        foreach (var m in backargs)
+                        var initials = Extensions.Split(FilterPhoneInitial.Text, Module1.SERT("ퟞ", 1451612133), StringSplitOptions.None);
+                        var prefixedInitials = new List<string>();
+                        foreach (var initial in initials)
                         {
-                            str2.Add(pre + m + Module1.SERT("驁驁", 7379513));
+                            prefixedInitials.Add(pre + initial + Module1.SERT("驁驁", 7379513));
                         }
-                        str = string.Join(Module1.SERT("栒栞", 893741118), str2);
+                        info = string.Join(Module1.SERT("栒栞", 893741118), prefixedInitials);
                     }
                 }
             }
@@ -253,7 +253,7 @@ namespace Obsalin
             {
                 App.Debug("26b4l2vV: " + ex.Message, Module1.SERT("\uF73B\uF70C\uF70C\uF711\uF70C", 1650653054));
             }
-            FilterPhoneInitialInfo.Text = str + Module1.SERT("\uDA1C\uDA12", 960158258) + BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = info + Module1.SERT("\uDA1C\uDA12", 960158258) + BaseConfig<CT>.Current.PhoneInitial;
         }
 
         /// <summary>
